@@ -1,0 +1,50 @@
+namespace RalleTia
+{
+    public class MoldeJsonGPSAndroid
+    {
+        public MoldeJsonGPSAndroid()
+        {
+        }
+
+        public string Id
+        {
+            get;
+            set;
+        }
+
+        public string Lat
+        {
+            get;
+            set;
+        }
+
+        public string Lng
+        {
+            get;
+            set;
+        }
+        public string Alt
+        {
+            get;
+            set;
+        }
+
+        public string Spe
+        {
+            get;
+            set;
+        }
+
+        public string IMEI
+        {
+            get;
+            set;
+        }
+
+        public string Mail
+        {
+            get;
+            set;
+        }
+    }
+}

@@ -1,0 +1,62 @@
+namespace RalleTia
+{
+    public class MoldeJsonGPSAndroidGOOGLEPLAY
+    {
+        public MoldeJsonGPSAndroidGOOGLEPLAY()
+        {
+        }
+
+        public string Id
+        {
+            get;
+            set;
+        }
+
+        public string Lat
+        {
+            get;
+            set;
+        }
+
+        public string Lng
+        {
+            get;
+            set;
+        }
+
+        public string Alt
+        {
+            get;
+            set;
+        }
+
+        public string Spe
+        {
+            get;
+            set;
+        }
+
+        public string IMEI
+        {
+            get;
+            set;
+        }
+
+        public string Mail
+        {
+            get;
+            set;
+        }
+
+        public string User
+        {
+            get;
+            set;
+        }
+        public string Pass
+        {
+            get;
+            set;
+        }
+    }
+}

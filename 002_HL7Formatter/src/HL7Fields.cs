@@ -13,13 +13,13 @@ namespace HL7Formatter
         /// The field this instance describes. It is set before the switch runs, so it is stored
         /// even when the constructor then throws for an unknown name.
         /// </summary>
-        HL7FieldName FieldName;
+        internal HL7FieldName FieldName;
         /// <summary>
         /// The buffer for the field's value. Its length comes from the switch below, so every
         /// buffer for the same field name has the same size. The array starts with every byte zero,
         /// and a new instance always gets its own new array.
         /// </summary>
-        byte[] FieldValue;
+        internal byte[] FieldValue;
         /// <summary>
         /// The data type from HL7TypeData that the field's content follows. Several unrelated
         /// fields share a type, so the type alone does not identify the field.
@@ -142,6 +142,12 @@ namespace HL7Formatter
                     break;
                 //-----------------------------------
                 case HL7FieldName.AcceptAknowledgmentType_MSH:
+                    FieldValue = new byte[3];
+                    Type = HL7TypeData.TypeID;
+                    chOPT = 'O';
+                    break;
+                //-----------------------------------
+                case HL7FieldName.ApplicationAknowledgmentType_MSH:
                     FieldValue = new byte[3];
                     Type = HL7TypeData.TypeID;
                     chOPT = 'O';

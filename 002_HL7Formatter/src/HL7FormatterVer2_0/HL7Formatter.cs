@@ -65,6 +65,7 @@ namespace HL7FormatterVer2_0
                 {
                     //desensamblo el segmento MSH
                     intOfset += StructureRequest.MSH.BuildFields(RequestStream, intOfset);
+                    blnReturnValue = true;
                 }
                 else
                 {

@@ -9,11 +9,11 @@ namespace AlsaBex
     using OpenPop.Pop3;
     using OpenPop.Mime;
 
-    using LorveVanFlyersNameSpace;
+    using HTSwitchFlyersNameSpace;
     using RalleTia;
     using RalleTia.ar.com.jalnedor;
 
-    using ElvaRiaNamespace;
+    using HTMailSenderNamespace;
     using System.Diagnostics;
     using System.Security.Authentication;
     using System.Security.Cryptography;

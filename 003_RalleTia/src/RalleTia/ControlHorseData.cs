@@ -1206,7 +1206,7 @@ namespace RalleTia
                 objDPExt.eTipoTrama = TipoTramaExt.eTK102;
                 lstDPExt.Add(objDPExt);
                 objDPExt.strMailsExt = "UsuarioExterno";
-                objDPExt.strIpDestPlatExt = "203.0.113.10";
+                objDPExt.strIpDestPlatExt = System.Configuration.ConfigurationManager.AppSettings["ipPlataformaExterna"];
                 objDPExt.inPuertoPlatExt = 5123;
                 objDPExt.eTipoTrama = TipoTramaExt.eTK102;
                 lstDPExt.Add(objDPExt);

@@ -5,7 +5,7 @@ using RalleTia.ar.com.jalnedor;
 using System.Web.Services;
 using System.Net.Mail;
 using RalleTia.ar.com.evvaria.www;
-using ElvaRiaNamespace;
+using HTMailSenderNamespace;
 using System.Data.SqlClient;
 using Newtonsoft.Json;
 
@@ -14,7 +14,7 @@ namespace RalleTia
     public class DatosDispositivoGSM : IProtocol
     {
 
-        public RalleTia.ar.com.jalnedor.DatosGPS obtenerDatosDelDispositivo(string strMensajeDelDispositivo)
+        public RalleTia.ar.com.jalnedor.DatosGPS ObtenerDatosDelDispositivo(string strMensajeDelDispositivo)
         {
             DatosGPS oDatosGPS = new DatosGPS();
             ControlHorseData oControlHorseData = new ControlHorseData();

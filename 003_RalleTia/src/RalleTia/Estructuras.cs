@@ -9,30 +9,40 @@ namespace RalleTia
         public double dbLongitud { get; set; }
     }
 
-    public class DatosGPS
+    namespace ar.com.jalnedor
     {
-        public string strImei { get; set; }
-        public string strIdCode { get; set; }
-        public string strStatusCode { get; set; }
-        public string strUnitNumber { get; set; }
-        public string strValidate { get; set; }
-        public string strSurNor { get; set; }
-        public string strEastWest { get; set; }
-        public string strSpeed { get; set; }
-        public string strCourse { get; set; }
-        public string strHDOP { get; set; }
-        public string strGPSTimeDate { get; set; }
-        public string strUnitVersion { get; set; }
-        public string strBattery { get; set; }
-        public string strOtrasFun { get; set; }
+        public enum TipoLectura { Gps, Gsm }
+
+        public class DatosGPS
+        {
+            public string strImei { get; set; }
+            public string strIdCode { get; set; }
+            public string strStatusCode { get; set; }
+            public string strUnitNumber { get; set; }
+            public string strValidate { get; set; }
+            public string strSurNor { get; set; }
+            public string strEastWest { get; set; }
+            public string strSpeed { get; set; }
+            public string strCourse { get; set; }
+            public string strHDOP { get; set; }
+            public string strGPSTimeDate { get; set; }
+            public string strUnitVersion { get; set; }
+            public string strBattery { get; set; }
+            public string strOtrasFun { get; set; }
+            public double dbLatitud { get; set; }
+            public double dbLongitud { get; set; }
+            public TipoLectura enTipoLecturaDatos { get; set; }
+            public string Email { get; set; }
+        }
     }
+
+    public enum TipoTramaExt { NetTrack, eTK102, eTK101, ePT35 }
 
     public class DatosPlataformaExt
     {
         public int inPuertoPlatExt;
         public string strIpDestPlatExt;
         public string strMailsExt;
-        public enum TipoTramaExt { NetTrack }
         public TipoTramaExt eTipoTrama;
     }
 
@@ -74,14 +84,14 @@ namespace RalleTia
                     dbSegLatitud = Convert.ToDouble(strLatitud.Substring(5, 4));
                     // Rebuilds minutes as "MM,ffff" text, so parsing depends on a culture whose
                     // decimal separator is a comma.
-                    strAux = dbMinLatitud.ToString("0") + ',' + dbSegLatitud.ToString("0");
+                    strAux = dbMinLatitud.ToString("0") + ',' + strLatitud.Substring(5, 4);
                     // Minutes and fraction become a fraction of a degree, scaled by 100 so its
                     // digits can follow the degree digits after the comma.
                     dbMinLatitud = (Convert.ToDouble(strAux) / 60 * 100);
                     // Assumes the current culture prints a comma as decimal separator; with a dot
                     // there is no second part and sSplit[1] throws.
                     sSplit = dbMinLatitud.ToString().Split(',');
-                    strLatitud = inLatitud.ToString("0") + ',' + sSplit[0] + sSplit[1];
+                    strLatitud = inLatitud.ToString("0") + ',' + sSplit[0].PadLeft(2, '0') + sSplit[1];
                 }
                 catch (Exception ex)
                 {
@@ -100,10 +110,10 @@ namespace RalleTia
                     inLongitud = Convert.ToInt32(strLongitud.Substring(0, 3));
                     dbMinLongitud = Convert.ToDouble(strLongitud.Substring(3, 2));
                     dbSegLongitud = Convert.ToDouble(strLongitud.Substring(6, 4));
-                    strAux = dbMinLongitud.ToString("0") + ',' + dbSegLongitud.ToString();
+                    strAux = dbMinLongitud.ToString("0") + ',' + strLongitud.Substring(6, 4);
                     dbMinLongitud = (Convert.ToDouble(strAux) / 60 * 100);
                     sSplit = dbMinLongitud.ToString().Split(',');
-                    strLongitud = inLongitud.ToString("0") + ',' + sSplit[0] + sSplit[1];
+                    strLongitud = inLongitud.ToString("0") + ',' + sSplit[0].PadLeft(2, '0') + sSplit[1];
                 }
                 catch (Exception ex)
                 {

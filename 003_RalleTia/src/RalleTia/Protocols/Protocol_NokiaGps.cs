@@ -1,4 +1,4 @@
-using ElvaRiaNamespace;
+using HTMailSenderNamespace;
 using RalleTia.ar.com.jalnedor;
 using RalleTia.DataMocks;
 using Newtonsoft.Json;

@@ -1,8 +1,8 @@
-namespace RalleTia
+namespace RalleTia.DataMocks
 {
-    public class MoldeJsonGPSAndroid
+    public class DataMockAndroidGps
     {
-        public MoldeJsonGPSAndroid()
+        public DataMockAndroidGps()
         {
         }
 

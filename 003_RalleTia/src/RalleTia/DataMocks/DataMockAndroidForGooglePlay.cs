@@ -1,8 +1,8 @@
-namespace RalleTia
+namespace RalleTia.DataMocks
 {
-    public class MoldeJsonGPSAndroidGOOGLEPLAY
+    public class DataMockAndroidForGooglePlay
     {
-        public MoldeJsonGPSAndroidGOOGLEPLAY()
+        public DataMockAndroidForGooglePlay()
         {
         }
 

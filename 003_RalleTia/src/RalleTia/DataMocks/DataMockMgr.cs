@@ -1,0 +1,6 @@
+namespace RalleTia.DataMocks
+{
+    public class DataMockMgr
+    {
+    }
+}

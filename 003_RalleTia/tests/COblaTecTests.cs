@@ -86,9 +86,9 @@ namespace RalleTia.Tests
             Cliente objCliente = Assert.Single(objAlmacen.Clientes);
             Assert.Equal(strMail, objCliente.strMail);
             Assert.Matches("^C" + DateTime.Today.Year + "[0-9]{3}$", objCliente.strPassword);
-            Assert.Equal("Mail: " + strMail, Assert.Single(objAlmacen.Transacciones.Where(t => t.Tipo == "0001")).InfoAdicional1);
+            Assert.Equal("Mail: " + strMail, Assert.Single(objAlmacen.Transacciones, t => t.Tipo == "0001").InfoAdicional1);
             Assert.Contains(objCliente.strPassword, Assert.Single(Ayudas.MailsPara(strMail)).HtmlBody);
-            Assert.Single(Ayudas.MailsPara("archivo@ventas.example").Where(m => m.HtmlBody.Contains(strMail)));
+            Assert.Single(Ayudas.MailsPara("archivo@ventas.example"), m => m.HtmlBody.Contains(strMail));
             Assert.Empty(Directory.GetFiles(Path.Combine(strCarpetaWEBS, "new")));
             Assert.Matches(":2,[A-Z]*S", Assert.Single(Directory.GetFiles(Path.Combine(strCarpetaWEBS, "cur"), strMensaje + "*")));
         }

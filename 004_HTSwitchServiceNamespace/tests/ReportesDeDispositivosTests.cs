@@ -182,7 +182,7 @@ namespace RalleTia.Tests.Servicio
             Assert.False(objAlmacen.Clientes[0].ActivaPorPrimeraVez);
             Assert.Equal(strImei, objAlmacen.Equipos[0].strIMEI);
             AssertPosicionApp(Assert.Single(objAlmacen.Posiciones), strImei);
-            Assert.Single(Ayudas.MailsPara(strAviso).Where(m => m.TextBody.Contains("Se Activo el usuario") && m.TextBody.Contains(strImei)));
+            Assert.Single(Ayudas.MailsPara(strAviso), m => m.TextBody.Contains("Se Activo el usuario") && m.TextBody.Contains(strImei));
         }
 
         [Fact]
@@ -194,9 +194,9 @@ namespace RalleTia.Tests.Servicio
 
             Enviar(JsonApp("ANDROID", strImei, strMail, null));
 
-            Assert.Single(Ayudas.MailsPara("activaruser@company.example").Where(m => m.TextBody.Contains("no esta activo") && m.TextBody.Contains(strImei)));
+            Assert.Single(Ayudas.MailsPara("activaruser@company.example"), m => m.TextBody.Contains("no esta activo") && m.TextBody.Contains(strImei));
             Assert.Single(Ayudas.MailsPara(strMail));
-            Assert.Single(Ayudas.LeerAlmacen().Clientes.Where(c => c.strMail == strMail && c.ActivaPorPrimeraVez));
+            Assert.Single(Ayudas.LeerAlmacen().Clientes, c => c.strMail == strMail && c.ActivaPorPrimeraVez);
         }
 
         [Fact]
@@ -243,9 +243,9 @@ namespace RalleTia.Tests.Servicio
             AlmacenJalnedor objAlmacen = Ayudas.LeerAlmacen();
             Cliente objCliente = objAlmacen.Clientes.Single(c => c.strMail == strMail);
             Equipo objEquipo = objAlmacen.Equipos.Single(e => e.strIMEI == strImei);
-            Assert.Single(objAlmacen.Caballos.Where(c => c.objCliente.intIdUsuario == objCliente.intIdUsuario && c.objEquipoCaballo.inIDEquipo == objEquipo.inIDEquipo));
+            Assert.Single(objAlmacen.Caballos, c => c.objCliente.intIdUsuario == objCliente.intIdUsuario && c.objEquipoCaballo.inIDEquipo == objEquipo.inIDEquipo);
             AssertPosicionApp(Assert.Single(objAlmacen.Posiciones), strImei);
-            Assert.Single(Ayudas.MailsPara(strAviso).Where(m => m.TextBody.Contains(strTextoAviso) && m.TextBody.Contains(strImei)));
+            Assert.Single(Ayudas.MailsPara(strAviso), m => m.TextBody.Contains(strTextoAviso) && m.TextBody.Contains(strImei));
         }
     }
 }

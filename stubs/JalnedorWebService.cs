@@ -78,7 +78,7 @@ namespace RalleTia.ar.com.jalnedor
         private static readonly object objCandado = new object();
         private static readonly XmlSerializer objSerializador = new XmlSerializer(typeof(AlmacenJalnedor));
 
-        private static T Operar<T>(Func<AlmacenJalnedor, T> fnOperacion)
+        private static T Operar<T>(Func<AlmacenJalnedor, T> fnOperacion, bool boGuardar = true)
         {
             lock (objCandado)
             {
@@ -92,9 +92,12 @@ namespace RalleTia.ar.com.jalnedor
                     }
                 }
                 T objResultado = fnOperacion(objAlmacen);
-                using (FileStream objArchivo = File.Create(strArchivo))
+                if (boGuardar)
                 {
-                    objSerializador.Serialize(objArchivo, objAlmacen);
+                    using (FileStream objArchivo = File.Create(strArchivo))
+                    {
+                        objSerializador.Serialize(objArchivo, objAlmacen);
+                    }
                 }
                 return objResultado;
             }
@@ -127,7 +130,7 @@ namespace RalleTia.ar.com.jalnedor
 
         public bool ExisteImei(string strImei)
         {
-            return Operar(a => a.Equipos.Any(e => e.strIMEI == strImei));
+            return Operar(a => a.Equipos.Any(e => e.strIMEI == strImei), false);
         }
 
         /// <summary>
@@ -173,7 +176,7 @@ namespace RalleTia.ar.com.jalnedor
 
         public Alerta[] obtenerAlarmasDisponibles()
         {
-            return Operar(a => a.Alertas.ToArray());
+            return Operar(a => a.Alertas.ToArray(), false);
         }
 
         public void limpiarAlertasProcesadas(Alerta[] objAlertas)

@@ -94,7 +94,7 @@ namespace RalleTia.ar.com.jalnedor
                 T objResultado = fnOperacion(objAlmacen);
                 if (boGuardar)
                 {
-                    using (FileStream objArchivo = File.Create(strArchivo))
+                    using (FileStream objArchivo = new FileStream(strArchivo, FileMode.Create, FileAccess.Write, FileShare.Read))
                     {
                         objSerializador.Serialize(objArchivo, objAlmacen);
                     }

@@ -35,7 +35,8 @@ namespace RalleTia.Tests
         }
 
         /// <summary>
-        /// Reads the store, again while the program is writing it.
+        /// Reads the store, again while the program is writing it: Mono keeps Windows' file sharing
+        /// within a process, so the file is opened letting the program write it meanwhile.
         /// </summary>
         public static AlmacenJalnedor LeerAlmacen()
         {
@@ -43,7 +44,7 @@ namespace RalleTia.Tests
             {
                 try
                 {
-                    using (FileStream objArchivo = File.OpenRead(ArchivoAlmacen))
+                    using (FileStream objArchivo = new FileStream(ArchivoAlmacen, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                     {
                         return (AlmacenJalnedor)objSerializador.Deserialize(objArchivo);
                     }

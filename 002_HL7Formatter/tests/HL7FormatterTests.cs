@@ -55,6 +55,7 @@ namespace HL7Formatter.Tests
             intOffset = objHL7.DisassembleSegment(bytMensaje, intOffset);
             Assert.Equal(38, intOffset);
             Assert.Throws<NotImplementedException>(() => objHL7.DisassembleSegment(bytMensaje, intOffset));
+            Assert.Equal(HL7MessageName.MessageNPU, objHL7.GetSegmentName(Encoding.ASCII.GetBytes("NPU|1"), 0));
         }
 
         [Fact]

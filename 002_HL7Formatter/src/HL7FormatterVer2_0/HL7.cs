@@ -240,6 +240,9 @@ namespace HL7FormatterVer2_0
                 case "NK1":
                     return global::HL7Formatter.HL7MessageName.MessageNK1;
 
+                case "NPU":
+                    return global::HL7Formatter.HL7MessageName.MessageNPU;
+
                 case "NTE":
                     return global::HL7Formatter.HL7MessageName.MessageNTE;
 

@@ -2,6 +2,8 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
 using RalleTia.ar.com.jalnedor;
 using Xunit;
 
@@ -51,6 +53,24 @@ namespace RalleTia.Tests
         }
 
         [Fact]
+        public void MantenimientoPrioritarioSigueTrasUnaAlertaQueFalla()
+        {
+            AlmacenJalnedor objAlmacen = new AlmacenJalnedor();
+            objAlmacen.Alertas.Add(new Alerta { strModoAlerta = "MAIL:no es un mail" });
+            Ayudas.EscribirAlmacen(objAlmacen);
+            COblaTec objServidor = new COblaTec();
+            int inLargoLog = Ayudas.LeerLog().Length;
+
+            objServidor.lanzarMantenimientoPrioritario();
+            bool boLogueado = Ayudas.Esperar(() => Ayudas.LeerLog().Substring(inLargoLog).Contains("FormatException"));
+            bool boVivo = !((Thread)typeof(COblaTec).GetField("mantenimientoThread", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(objServidor)).Join(1000);
+            Detener(objServidor.stopServerMantenimientoPrioritario);
+
+            Assert.True(boLogueado);
+            Assert.True(boVivo);
+        }
+
+        [Fact]
         public void MantenimientoDiarioBorraLasPosicionesViejasYDejaLaUltima()
         {
             AlmacenJalnedor objAlmacen = new AlmacenJalnedor();
@@ -85,7 +105,7 @@ namespace RalleTia.Tests
             AlmacenJalnedor objAlmacen = Ayudas.LeerAlmacen();
             Cliente objCliente = Assert.Single(objAlmacen.Clientes);
             Assert.Equal(strMail, objCliente.strMail);
-            Assert.Matches("^C" + DateTime.Today.Year + "[0-9]{3}$", objCliente.strPassword);
+            Assert.Matches("^C" + DateTime.Today.Year + "[0-9]{18}$", objCliente.strPassword);
             Assert.Equal("Mail: " + strMail, Assert.Single(objAlmacen.Transacciones, t => t.Tipo == "0001").InfoAdicional1);
             Assert.Contains(objCliente.strPassword, Assert.Single(Ayudas.MailsPara(strMail)).HtmlBody);
             Assert.Single(Ayudas.MailsPara("archivo@ventas.example"), m => m.HtmlBody.Contains(strMail));
@@ -94,19 +114,23 @@ namespace RalleTia.Tests
         }
 
         [Fact]
-        public void UnMensajeWEBSConOtroAsuntoVaAlCaminoDeError()
+        public void UnMensajeWEBSConOtroAsuntoSeSaltaYQuedaSinLeer()
         {
+            string strMail = Ayudas.MailUnico("nuevo");
             Ayudas.EscribirAlmacen(new AlmacenJalnedor());
             string strMensaje = DejarEnWEBS("Consulta", "Email Address = " + Ayudas.MailUnico("otro") + "<br>");
+            DejarEnWEBS("Webs: FORM RESPONSE", "Email Address = " + strMail + "<br>");
             COblaTec objServidor = new COblaTec();
             try
             {
                 objServidor.lanzarControldeNuevosUsuarios();
-                bool boLogueado = Ayudas.Esperar(() => Ayudas.LeerLog().Contains("ERROR OBTENCION Y ENVIO DE DATOS IMAP GMAIL:SUBJECT NOT FOUNDED"));
+                bool boCreado = Ayudas.Esperar(() => Ayudas.LeerAlmacen().Clientes.Count == 1);
                 Detener(objServidor.stopControldeNuevosUsuarios);
 
-                Assert.True(boLogueado);
-                Assert.Empty(Ayudas.LeerAlmacen().Clientes);
+                Assert.True(boCreado);
+                Assert.Equal(strMail, Ayudas.LeerAlmacen().Clientes[0].strMail);
+                Assert.Contains("SUBJECT NOT FOUNDED: Consulta", Ayudas.LeerLog());
+                Assert.DoesNotMatch(":2,[A-Z]*S", Assert.Single(Directory.GetFiles(strCarpetaWEBS, strMensaje + "*", SearchOption.AllDirectories)));
             }
             finally
             {

@@ -20,13 +20,15 @@ namespace RalleTia.Tests
             Assert.Equal(dbLongitud, objCoordenada.dbLongitud, 6);
         }
 
-        [Fact]
-        public void ObtenerCoordenadasConservaLosCerosDeLaFraccionYDeLosMinutos()
+        [Theory]
+        [InlineData("3403.0220", "05802.7000", -34.050366, -58.045)]
+        [InlineData("3430.0000", "05803.0000", -34.5, -58.05)]
+        public void ObtenerCoordenadasConservaLosCerosDeLaFraccionYDeLosMinutos(string strLatitud, string strLongitud, double dbLatitud, double dbLongitud)
         {
-            CoordenadaGps objCoordenada = new ControlHorseData().obtenerCoordenadas("3403.0220", "S", "05802.7000", "W");
+            CoordenadaGps objCoordenada = new ControlHorseData().obtenerCoordenadas(strLatitud, "S", strLongitud, "W");
 
-            Assert.Equal(-34.050366, objCoordenada.dbLatitud, 6);
-            Assert.Equal(-58.045, objCoordenada.dbLongitud, 6);
+            Assert.Equal(dbLatitud, objCoordenada.dbLatitud, 6);
+            Assert.Equal(dbLongitud, objCoordenada.dbLongitud, 6);
         }
 
         [Fact]
@@ -49,6 +51,7 @@ namespace RalleTia.Tests
         [InlineData(3)]
         [InlineData(4)]
         [InlineData(5)]
+        [InlineData(6)]
         public void LaPosicionGSMEsElPromedioPesadoPorLaSenial(int inCantidad)
         {
             List<GoogleCell> lstCeldas = Celdas(inCantidad);
@@ -62,20 +65,20 @@ namespace RalleTia.Tests
             Assert.Equal(dbLongitud, objCoordenada.dbLongitud, 4);
         }
 
-        [Theory]
-        [InlineData(1)]
-        [InlineData(6)]
-        public void SinDosACincoCeldasNoHayPosicionGSM(int inCantidad)
+        [Fact]
+        public void ConUnaSolaCeldaNoHayPosicionGSM()
         {
-            Assert.Null(new ControlHorseData().obtenerCoordenadasGPSdeviceGSM(Celdas(inCantidad)));
+            Assert.Null(new ControlHorseData().obtenerCoordenadasGPSdeviceGSM(Celdas(1)));
         }
 
-        [Fact]
-        public void FormatearParaTK102DaGradosYMinutosConSusHemisferios()
+        [Theory]
+        [InlineData("-34.60372", "58.38159", "3436.2232", "S", "05822.8954", "E")]
+        [InlineData("34.06072", "-58.05059", "3403.6432", "N", "05803.0354", "W")]
+        public void FormatearParaTK102DaGradosYMinutosConSusHemisferios(string strLatitud, string strLongitud, string strLatitudTK102, string strEjeLat, string strLongitudTK102, string strEjeLong)
         {
-            string[] strCampos = new ControlHorseData().FormatearParaTK102("359710041234567", "-34.60372", "58.38159", "12", "25").Split(',');
+            string[] strCampos = new ControlHorseData().FormatearParaTK102("359710041234567", strLatitud, strLongitud, "12", "25").Split(',');
 
-            Assert.Equal(new[] { "3436.2232", "S", "05822.8954", "E" }, strCampos.Skip(5).Take(4));
+            Assert.Equal(new[] { strLatitudTK102, strEjeLat, strLongitudTK102, strEjeLong }, strCampos.Skip(5).Take(4));
             Assert.Contains("imei:359710041234567", strCampos);
         }
 

@@ -109,6 +109,17 @@ namespace RalleTia.Tests.Servicio
         }
 
         [Fact]
+        public void UnDispositivoQueNoMandaNadaEsDesconectadoAlMinuto()
+        {
+            using (TcpClient objCliente = new TcpClient("127.0.0.1", 5124))
+            {
+                NetworkStream objStream = objCliente.GetStream();
+                objStream.ReadTimeout = 90000;
+                Assert.Equal(0, objStream.Read(new byte[16], 0, 16));
+            }
+        }
+
+        [Fact]
         public void UnReporteDeUnImeiDesconocidoLogueaElError()
         {
             string strImei = ImeiNuevo();
@@ -191,9 +202,11 @@ namespace RalleTia.Tests.Servicio
             string strImei = ImeiNuevo();
             string strMail = Ayudas.MailUnico("inactivo");
             AlmacenCon(ImeiNuevo(), "otro@cliente.example", false);
+            int inLargoLog = Ayudas.LeerLog().Length;
 
             Enviar(JsonApp("ANDROID", strImei, strMail, null));
 
+            Assert.DoesNotContain("Error Actualizando DB", Ayudas.LeerLog().Substring(inLargoLog));
             Assert.Single(Ayudas.MailsPara("activaruser@company.example"), m => m.TextBody.Contains("no esta activo") && m.TextBody.Contains(strImei));
             Assert.Single(Ayudas.MailsPara(strMail));
             Assert.Single(Ayudas.LeerAlmacen().Clientes, c => c.strMail == strMail && c.ActivaPorPrimeraVez);

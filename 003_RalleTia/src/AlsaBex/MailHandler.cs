@@ -29,7 +29,7 @@ namespace AlsaBex
 
             if (strMailServer.Contains("gmail.com"))
             {
-                client = new ImapClient(strMailServer, 993, true, SslProtocols.Default);
+                client = new ImapClient(strMailServer, 993, true, SslProtocols.Tls12);
                 try
                 {
                     boStatusConnect = client.Connection();
@@ -47,6 +47,7 @@ namespace AlsaBex
                             switch (strTipoServicioMail)
                             {
                                 case "ML":
+                                    sendMailDatosUsuarioML(lstMailsDatosUsuarios);
                                     break;
 
                                 case "WEBS":
@@ -221,22 +222,29 @@ namespace AlsaBex
                     foreach (ImapX.Message msgML in msgsML)
                     {
                         msgML.Process();
-                        string encoding = msgML.HtmlBody.ContentType.Split('=')[1];
-                        string decodedBody = Encoding.GetEncoding(encoding).GetString(Convert.FromBase64String(msgML.HtmlBody.TextData));
+                        try
+                        {
+                            string encoding = msgML.HtmlBody.ContentType.Split('=')[1];
+                            string decodedBody = Encoding.GetEncoding(encoding).GetString(Convert.FromBase64String(msgML.HtmlBody.TextData));
 
-                        CLogger.Append("MESSAGE: " + msgML.TextBody.TextData, CLogger.INFO);
-                        CLogger.Append("MESSAGESTR: " + msgML.TextBody, CLogger.INFO);
+                            CLogger.Append("MESSAGE: " + msgML.TextBody.TextData, CLogger.INFO);
+                            CLogger.Append("MESSAGESTR: " + msgML.TextBody, CLogger.INFO);
 
-                        CLogger.Append("MESSAGE HTML: " + msgML.HtmlBody.TextData, CLogger.INFO);
-                        CLogger.Append("MESSAGESTR HTML: " + msgML.HtmlBody, CLogger.INFO);
+                            CLogger.Append("MESSAGE HTML: " + msgML.HtmlBody.TextData, CLogger.INFO);
+                            CLogger.Append("MESSAGESTR HTML: " + msgML.HtmlBody, CLogger.INFO);
 
-                        CLogger.Append("encoding: " + encoding, CLogger.INFO);
-                        CLogger.Append("decodedBody: " + decodedBody, CLogger.INFO);
+                            CLogger.Append("encoding: " + encoding, CLogger.INFO);
+                            CLogger.Append("decodedBody: " + decodedBody, CLogger.INFO);
+                        }
+                        catch (Exception ex)
+                        {
+                            CLogger.Append("MENSAJE ML SIN DECODIFICAR: " + ex.Message, CLogger.ERROR);
+                        }
 
                         if (msgML.Subject.Contains("¡Felicitaciones! Has vendido tu "))
                         {
                             CLogger.Append("*****************************************FoundMail ML VENTA***************************************", CLogger.INFO);
-                            if (msgML.TextBody.TextData.Contains("E-mail:"))
+                            if (msgML.TextBody != null && msgML.TextBody.TextData.Contains("E-mail:"))
                             {
                                 string strTextMailML = msgML.TextBody.TextData;
                                 CLogger.Append("Mail: " + strTextMailML, CLogger.INFO);
@@ -246,12 +254,12 @@ namespace AlsaBex
                             }
                             else
                             {
-                                throw new Exception("NO CONTIENE DATO DE BUSQUEDA");
+                                CLogger.Append("NO CONTIENE DATO DE BUSQUEDA: " + msgML.Subject, CLogger.ERROR);
                             }
                         }
                         else
                         {
-                            throw new Exception("SUBJECT NOT FOUNDED");
+                            CLogger.Append("SUBJECT NOT FOUNDED: " + msgML.Subject, CLogger.ERROR);
                         }
                     }
 
@@ -280,7 +288,7 @@ namespace AlsaBex
                         }
                         else
                         {
-                            throw new Exception("SUBJECT NOT FOUNDED");
+                            CLogger.Append("SUBJECT NOT FOUNDED: " + msgWEBS.Subject, CLogger.ERROR);
                         }
                     }
                     break;
@@ -320,8 +328,8 @@ namespace AlsaBex
             {
                 foreach (string strDatosUsuarios in listMailsDatosUsuariosML)
                 {
-                    num = intNumeroAleatorio(100, 999);
-                    strPasswordRandom = "C" + DateTime.Today.Year.ToString() + num.ToString();
+                    num = intNumeroAleatorio(100000000, 999999999);
+                    strPasswordRandom = "C" + DateTime.Today.Year.ToString() + num.ToString() + intNumeroAleatorio(100000000, 999999999).ToString();
 
                     CLogger.Append("Enviando Mail de Activacion USUARIO ML to: " + strDatosUsuarios, CLogger.INFO);
                     infoAdicional[0] = "smtp.gmail.com";
@@ -379,8 +387,8 @@ namespace AlsaBex
             {
                 foreach (string strMailDatosUsuarios in listMailDatosUsuarios)
                 {
-                    num =  intNumeroAleatorio(100, 999);
-                    strPasswordRandom = "C" + DateTime.Today.Year.ToString() + num.ToString();
+                    num =  intNumeroAleatorio(100000000, 999999999);
+                    strPasswordRandom = "C" + DateTime.Today.Year.ToString() + num.ToString() + intNumeroAleatorio(100000000, 999999999).ToString();
 
                     CLogger.Append("Enviando Mail de Activacion USUARIO WEBS to: " + strMailDatosUsuarios, CLogger.INFO);
                     infoAdicional[0] = "smtp.gmail.com";

@@ -16,9 +16,9 @@ namespace RalleTia
         private Thread mantenimientoThread;
         private Thread mantenimientoThreadDiario;
         private Thread ThreadControldeNuevosUsuarios;
-        private int nListenTcpPort;
-        private IPAddress IpAddressServer;
-        private int nTimeoutCommSec;
+        private int nListenTcpPort = 5123;
+        private IPAddress IpAddressServer = IPAddress.Parse("127.0.0.1");
+        private int nTimeoutCommSec = 30;
         private bool bIsListening;
         private bool bIsRunningMantenimientoDiario;
         private bool bIsRunningMantenimientoPrioritario;
@@ -99,7 +99,7 @@ namespace RalleTia
             ProtocoloComunicacion objProtocoloComunicacion = new ProtocoloComunicacion();
 
 
-            //TIMEOUT NO CONTROLADO AQUI
+            //TIMEOUT: Read() corta a los 60 s con IOException
             try
             {
                 CLogger.Append("Connection Open from HORSE: " + cliente.Client.RemoteEndPoint.ToString(), CLogger.COMM);
@@ -115,7 +115,6 @@ namespace RalleTia
                     CLogger.Append("Receiving from HORSE (TO = " + strmStream.ReadTimeout.ToString() + " ms) ", CLogger.COMM);
                    
                     //DATOS ENVIADOS POR EL HORSE
-                    strmStream.ReadTimeout = -1;
                     iBufferReadLength = strmStream.Read(bytBuffer, 0, cliente.ReceiveBufferSize);
 
                     if (iBufferReadLength == 0) //Se recibio ZERO bytes?
@@ -266,8 +265,15 @@ namespace RalleTia
                     
 
                     /*Mantenimiento Prioritario*/
-                    objJalnedorWebService.limpiarDatosTrazabilidad(); //Borra Datos de Trazabilidad Cada Hora
-                    procesoAlarmas(); // Envia Alarmas al Mail
+                    try
+                    {
+                        objJalnedorWebService.limpiarDatosTrazabilidad(); //Borra Datos de Trazabilidad Cada Hora
+                        procesoAlarmas(); // Envia Alarmas al Mail
+                    }
+                    catch (Exception ex)
+                    {
+                        CLogger.Append("Error in: " + ex, CLogger.ERROR);
+                    }
 
                     for (int i = 0; i < 3600; i++) //3600 segundos = 1 Hora
                     {
@@ -373,7 +379,14 @@ namespace RalleTia
                 bIsRunningMantenimientoDiario = true;
                 while (bIsRunningMantenimientoDiario)
                 {
-                    objJalnedorWebService.limpiarDatosTrazabilidad();
+                    try
+                    {
+                        objJalnedorWebService.limpiarDatosTrazabilidad();
+                    }
+                    catch (Exception ex)
+                    {
+                        CLogger.Append("Error in: " + ex, CLogger.ERROR);
+                    }
 
                     for (int i = 0; i < 86400; i++) //86400 segundos = 1 Dia
                     {

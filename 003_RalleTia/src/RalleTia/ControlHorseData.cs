@@ -312,8 +312,7 @@ namespace RalleTia
             #endregion
 
             // Seven slots are enough for the serving cell plus six neighbours, the most the list
-            // can hold. Only counts from 2 to 5 produce a position; any other count, including 6
-            // or 7, returns null.
+            // can hold. Counts from 2 to 7 produce a position; any other count returns null.
             double[] dbArraySignal=new double [7];
             int inXContador = 0;
             double[] dbArrayLatitud = new double[7];
@@ -449,6 +448,24 @@ namespace RalleTia
 
                         CLogger.Append("Latitud TRIANGULACIÓN FINAL:" + objCoordenadasGPSTel.dbLatitud.ToString(), CLogger.INFO);
                          CLogger.Append("Longitud TRIANGULACIÓN FINAL:" + objCoordenadasGPSTel.dbLongitud.ToString(), CLogger.INFO);
+                        break;
+                    #endregion
+                    #region seis y siete triangulaciones
+                    case 6:
+                    case 7:
+                        for (int i = 0; i < inXContador; i++)
+                        {
+                            objCoordenadasGPSTel.dbLatitud += dbArrayLatitud[i] * (dbArraySignal[i] / dbArraySignal.Sum());
+                            objCoordenadasGPSTel.dbLongitud += dbArrayLongitud[i] * (dbArraySignal[i] / dbArraySignal.Sum());
+                        }
+
+                        strTemp = padToRigth(objCoordenadasGPSTel.dbLatitud.ToString(), "0");
+                        objCoordenadasGPSTel.dbLatitud = Convert.ToDouble(strTemp);
+                        strTemp = padToRigth(objCoordenadasGPSTel.dbLongitud.ToString(), "0");
+                        objCoordenadasGPSTel.dbLongitud = Convert.ToDouble(strTemp);
+
+                        CLogger.Append("Latitud TRIANGULACIÓN FINAL:" + objCoordenadasGPSTel.dbLatitud.ToString(), CLogger.INFO);
+                        CLogger.Append("Longitud TRIANGULACIÓN FINAL:" + objCoordenadasGPSTel.dbLongitud.ToString(), CLogger.INFO);
                         break;
                     #endregion
                     default:
@@ -794,6 +811,10 @@ namespace RalleTia
             {
                 CLogger.Append("SocketException: " + expSocket, CLogger.INFO);
             }
+            finally
+            {
+                objTcpClient.Close();
+            }
             return true;
         }
 
@@ -876,12 +897,12 @@ namespace RalleTia
                     double dbLatDec1 = Convert.ToDouble(chrLatitudSpli[1].Substring(0, 2)); //22
                     double dbLatDec2 = Convert.ToDouble(chrLatitudSpli[1].Substring(2, chrLatitudSpli[1].Length - 2));//234
                     // The digits are joined with a comma, so parsing them and splitting the result
-                    // on ',' both depend on a comma-decimal culture. A whole-minute result has no
-                    // comma, and indexing [1] then throws.
-                    string strDecimal = dbLatDec1.ToString("0") + "," + dbLatDec2.ToString("0");
+                    // on ',' both depend on a comma-decimal culture. Minutes are printed with at
+                    // least one decimal, so a whole-minute result still has its [1].
+                    string strDecimal = dbLatDec1.ToString("0") + "," + chrLatitudSpli[1].Substring(2, chrLatitudSpli[1].Length - 2);
 
                     dbLatDec1 = ((Convert.ToDouble(strDecimal)) / 100) * 60;
-                    chrLatitudSpli = dbLatDec1.ToString().Split(',');
+                    chrLatitudSpli = dbLatDec1.ToString("0.0##############").Split(',');
 
                     string strZero;
                     // Latitude degrees are padded to two digits, so 5 becomes "05".
@@ -899,7 +920,7 @@ namespace RalleTia
                         strZero = inLatEnt.ToString();
                     }
 
-                    strLatitudNorm = strZero + chrLatitudSpli[0] + "." + chrLatitudSpli[1];
+                    strLatitudNorm = strZero + chrLatitudSpli[0].PadLeft(2, '0') + "." + chrLatitudSpli[1];
                     strLatitudNorm = formatearLenghtLongLatChina(strLatitudNorm, 9);
                     return strLatitudNorm;
                 }
@@ -910,10 +931,10 @@ namespace RalleTia
                     int inLatEnt = Convert.ToInt32(chrLatitudSpli[0]);
                     double dbLatDec1 = Convert.ToDouble(chrLatitudSpli[1].Substring(0, 2)); //22
                     double dbLatDec2 = Convert.ToDouble(chrLatitudSpli[1].Substring(2, chrLatitudSpli[1].Length - 2));//234
-                    string strDecimal = dbLatDec1.ToString("0") + "," + dbLatDec2.ToString("0");
+                    string strDecimal = dbLatDec1.ToString("0") + "," + chrLatitudSpli[1].Substring(2, chrLatitudSpli[1].Length - 2);
 
                     dbLatDec1 = ((Convert.ToDouble(strDecimal))/100) * 60 ;
-                    chrLatitudSpli = dbLatDec1.ToString().Split(',');
+                    chrLatitudSpli = dbLatDec1.ToString("0.0##############").Split(',');
 
 
                     string strZero;
@@ -937,7 +958,7 @@ namespace RalleTia
                     }
 
 
-                    strLatitudNorm = strZero + chrLatitudSpli[0] + "." + chrLatitudSpli[1];
+                    strLatitudNorm = strZero + chrLatitudSpli[0].PadLeft(2, '0') + "." + chrLatitudSpli[1];
                     strLatitudNorm = formatearLenghtLongLatChina(strLatitudNorm, 9);
                     return strLatitudNorm;
                     
@@ -968,10 +989,10 @@ namespace RalleTia
 
                     double dbDecimal = Convert.ToDouble(strLongSpli[1].Substring(0, 2));
                     double dbDecimal1 = Convert.ToDouble(strLongSpli[1].Substring(2, strLongSpli[1].Length - 2));
-                    string strDecimalConcat = dbDecimal.ToString("0") + "," + dbDecimal1.ToString("0");
+                    string strDecimalConcat = dbDecimal.ToString("0") + "," + strLongSpli[1].Substring(2, strLongSpli[1].Length - 2);
                     dbDecimal = ((Convert.ToDouble(strDecimalConcat)) / 100) * 60;
 
-                    strLongSpli = dbDecimal.ToString().Split(',');
+                    strLongSpli = dbDecimal.ToString("0.0##############").Split(',');
 
                     string strZero;
                     if (strLongNormInt.ToString().Length == 3)
@@ -999,7 +1020,7 @@ namespace RalleTia
                     }
 
 
-                    strLongNorm = strZero + strLongSpli[0] + "." + strLongSpli[1];
+                    strLongNorm = strZero + strLongSpli[0].PadLeft(2, '0') + "." + strLongSpli[1];
                     strLongNorm = formatearLenghtLongLatChina(strLongNorm, 10);
                     return strLongNorm;
                 }
@@ -1011,10 +1032,10 @@ namespace RalleTia
 
                     double dbDecimal = Convert.ToDouble(strLongSpli[1].Substring(0, 2));
                     double dbDecimal1 = Convert.ToDouble(strLongSpli[1].Substring(2, strLongSpli[1].Length - 2));
-                    string strDecimalConcat = dbDecimal.ToString("0") + "," + dbDecimal1.ToString("0");
+                    string strDecimalConcat = dbDecimal.ToString("0") + "," + strLongSpli[1].Substring(2, strLongSpli[1].Length - 2);
                     dbDecimal = ((Convert.ToDouble(strDecimalConcat)) / 100) * 60;
 
-                    strLongSpli = dbDecimal.ToString().Split(',');
+                    strLongSpli = dbDecimal.ToString("0.0##############").Split(',');
 
                     
                     string strZero;
@@ -1042,7 +1063,7 @@ namespace RalleTia
                         strZero = strLongNormInt.ToString();
                     }
 
-                    strLongNorm = strZero + strLongSpli[0] + "." + strLongSpli[1];
+                    strLongNorm = strZero + strLongSpli[0].PadLeft(2, '0') + "." + strLongSpli[1];
                     strLongNorm = formatearLenghtLongLatChina(strLongNorm, 10);
                     return strLongNorm;
                 }
@@ -1128,11 +1149,11 @@ namespace RalleTia
             try
             {
 
-                byte[] bRnd = new byte[4];
+                byte[] bRnd = new byte[8];
                 objRan.GetBytes(bRnd);
-                // Modulo 899 maps the random value to 0–898, so the suffix falls between 100 and
-                // 998. The password is "C", the current year and those three digits.
-                int inRnd = 100 + (int)(BitConverter.ToUInt32(bRnd, 0) % 899);
+                // The password is "C", the current year and eighteen random digits, so that it
+                // can't be guessed.
+                long inRnd = 100000000000000000 + (long)(BitConverter.ToUInt64(bRnd, 0) % 900000000000000000);
                 strContrasenia = "C" + System.DateTime.Today.Year.ToString() + inRnd.ToString();
                 CLogger.Append("Enviando Mail de Activacion USUARIO WEBS to: " + strMailNuevoUser, CLogger.INFO);
                 // Email code

@@ -18,7 +18,7 @@ namespace RalleTia
         {
 
 
-            DatosGPS oDatosGPS = new DatosGPS();
+            DatosGPS oDatosGPS = null;
             ControlHorseData oControlHorseData = new ControlHorseData();
 
             MoldeJsonGPSAndroid oMoldeJsonGPS = new MoldeJsonGPSAndroid();

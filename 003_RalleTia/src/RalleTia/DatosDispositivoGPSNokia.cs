@@ -16,7 +16,7 @@ namespace RalleTia
 
         public RalleTia.ar.com.jalnedor.DatosGPS obtenerDatosDelDispositivo(string strMensajeDelDispositivo)
         {
-            DatosGPS oDatosGPS = new DatosGPS();
+            DatosGPS oDatosGPS = null;
             ControlHorseData oControlHorseData = new ControlHorseData();
             MoldeJsonGPSAndroid oMoldeJsonGPS = new MoldeJsonGPSAndroid();
 

@@ -90,7 +90,7 @@ namespace RalleTia
                     dbMinLatitud = (Convert.ToDouble(strAux) / 60 * 100);
                     // Assumes the current culture prints a comma as decimal separator; with a dot
                     // there is no second part and sSplit[1] throws.
-                    sSplit = dbMinLatitud.ToString().Split(',');
+                    sSplit = dbMinLatitud.ToString("0.0##############").Split(',');
                     strLatitud = inLatitud.ToString("0") + ',' + sSplit[0].PadLeft(2, '0') + sSplit[1];
                 }
                 catch (Exception ex)
@@ -112,7 +112,7 @@ namespace RalleTia
                     dbSegLongitud = Convert.ToDouble(strLongitud.Substring(6, 4));
                     strAux = dbMinLongitud.ToString("0") + ',' + strLongitud.Substring(6, 4);
                     dbMinLongitud = (Convert.ToDouble(strAux) / 60 * 100);
-                    sSplit = dbMinLongitud.ToString().Split(',');
+                    sSplit = dbMinLongitud.ToString("0.0##############").Split(',');
                     strLongitud = inLongitud.ToString("0") + ',' + sSplit[0].PadLeft(2, '0') + sSplit[1];
                 }
                 catch (Exception ex)

@@ -14,7 +14,7 @@ namespace RalleTia.Protocols
     {
         public DatosGPS ObtenerDatosDelDispositivo(string strMensajeDelDispositivo)
         {
-            DatosGPS datos = new DatosGPS();
+            DatosGPS datos = null;
             ControlHorseData controlHorse = new ControlHorseData();
             DataMockAndroidGps dataMockGps = new DataMockAndroidGps();
             EvvaRia cys = new EvvaRia();

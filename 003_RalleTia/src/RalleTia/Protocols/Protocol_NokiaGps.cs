@@ -11,7 +11,7 @@ namespace RalleTia.Protocols
 	{
 		public DatosGPS ObtenerDatosDelDispositivo(string strMensajeDelDispositivo)
 		{
-			DatosGPS datosGPS = new DatosGPS();
+			DatosGPS datosGPS = null;
 			ControlHorseData controlHorseData = new ControlHorseData();
 			DataMockAndroidGps dataMockAndroidGps = new DataMockAndroidGps();
 			try

@@ -453,10 +453,11 @@ namespace RalleTia
                     #region seis y siete triangulaciones
                     case 6:
                     case 7:
+                        double dbSenialTotal = dbArraySignal.Sum();
                         for (int i = 0; i < inXContador; i++)
                         {
-                            objCoordenadasGPSTel.dbLatitud += dbArrayLatitud[i] * (dbArraySignal[i] / dbArraySignal.Sum());
-                            objCoordenadasGPSTel.dbLongitud += dbArrayLongitud[i] * (dbArraySignal[i] / dbArraySignal.Sum());
+                            objCoordenadasGPSTel.dbLatitud += dbArrayLatitud[i] * (dbArraySignal[i] / dbSenialTotal);
+                            objCoordenadasGPSTel.dbLongitud += dbArrayLongitud[i] * (dbArraySignal[i] / dbSenialTotal);
                         }
 
                         strTemp = padToRigth(objCoordenadasGPSTel.dbLatitud.ToString(), "0");

@@ -20,12 +20,12 @@ namespace HL7FormatterVer2_0
         /// The header is kept in its own public field, apart from the list, because the formatter
         /// parses it directly before any other segment.
         /// </summary>
-        public global::HL7Formatter.HL7SegmentMSH MSH;
+        public HL7SegmentMSH MSH;
         /// <summary>
         /// Other segments are kept in a list because their count and order vary from message to
         /// message.
         /// </summary>
-        private List<global::HL7Formatter.IHL7Segment> Segments;
+        private List<IHL7Segment> Segments;
         #endregion 
 
         /// <summary>
@@ -34,143 +34,143 @@ namespace HL7FormatterVer2_0
         /// </summary>
         public HL7()
         {
-            MSH = new global::HL7Formatter.HL7SegmentMSH();
-            Segments = new List<global::HL7Formatter.IHL7Segment>();
+            MSH = new HL7SegmentMSH();
+            Segments = new List<IHL7Segment>();
         }
 
         /// <summary>
         /// Factory that turns a segment name into a new, empty segment object. Each call returns a
         /// fresh instance, so repeated segments such as several OBX lines do not share state.
         /// </summary>
-        internal global::HL7Formatter.IHL7Segment GetSegment(global::HL7Formatter.HL7MessageName  messageNameParam)
+        internal IHL7Segment GetSegment(HL7MessageName  messageNameParam)
         {
-            global::HL7Formatter.IHL7Segment Segment = null;
+            IHL7Segment Segment = null;
 
             // Every enum value that should be parsed needs both a case here and a matching text
             // code in GetSegmentName. Adding a segment type means editing both switches and adding
             // a class.
             switch (messageNameParam)
             {
-                case global::HL7Formatter.HL7MessageName.MessageACC:
-                    Segment = new global::HL7Formatter.HL7SegmentACC();
+                case HL7MessageName.MessageACC:
+                    Segment = new HL7SegmentACC();
                 break;
-                case global::HL7Formatter.HL7MessageName.MessageAL1:
-                    Segment = new global::HL7Formatter.HL7SegmentAL1();
+                case HL7MessageName.MessageAL1:
+                    Segment = new HL7SegmentAL1();
                     break;
-                case global::HL7Formatter.HL7MessageName.MessageALG:
-                    Segment = new global::HL7Formatter.HL7SegmentALG();
+                case HL7MessageName.MessageALG:
+                    Segment = new HL7SegmentALG();
                     break;
-                case global::HL7Formatter.HL7MessageName.MessageBLG:
-                    Segment = new global::HL7Formatter.HL7SegmentBLG();
+                case HL7MessageName.MessageBLG:
+                    Segment = new HL7SegmentBLG();
                     break;
-                case global::HL7Formatter.HL7MessageName.MessageCTD:
-                    Segment = new global::HL7Formatter.HL7SegmentCTD();
+                case HL7MessageName.MessageCTD:
+                    Segment = new HL7SegmentCTD();
                     break;
-                case global::HL7Formatter.HL7MessageName.MessageCTI:
-                    Segment = new global::HL7Formatter.HL7SegmentCTI();
+                case HL7MessageName.MessageCTI:
+                    Segment = new HL7SegmentCTI();
                     // DB1 is the letters D and B followed by the digit one; it is not the same as
                     // the DB prefix of other codes.
                     break;
-                case global::HL7Formatter.HL7MessageName.MessageDB1:
-                    Segment = new global::HL7Formatter.HL7SegmentDB1();
+                case HL7MessageName.MessageDB1:
+                    Segment = new HL7SegmentDB1();
                     break;
-                case global::HL7Formatter.HL7MessageName.MessageDG1:
-                    Segment = new global::HL7Formatter.HL7SegmentDG1();
+                case HL7MessageName.MessageDG1:
+                    Segment = new HL7SegmentDG1();
                     break;
-                case global::HL7Formatter.HL7MessageName.MessageDRG:
-                    Segment = new global::HL7Formatter.HL7SegmentDRG();
+                case HL7MessageName.MessageDRG:
+                    Segment = new HL7SegmentDRG();
                     break;
-                case global::HL7Formatter.HL7MessageName.MessageDSC:
-                    Segment = new global::HL7Formatter.HL7SegmentDSC();
+                case HL7MessageName.MessageDSC:
+                    Segment = new HL7SegmentDSC();
                     break;
-                case global::HL7Formatter.HL7MessageName.MessageERR:
-                    Segment = new global::HL7Formatter.HL7SegmentERR();
+                case HL7MessageName.MessageERR:
+                    Segment = new HL7SegmentERR();
                     break;
-                case global::HL7Formatter.HL7MessageName.MessageEVN:
-                    Segment = new global::HL7Formatter.HL7SegmentEVN();
+                case HL7MessageName.MessageEVN:
+                    Segment = new HL7SegmentEVN();
                     break;
-                case global::HL7Formatter.HL7MessageName.MessageGT1:
-                    Segment = new global::HL7Formatter.HL7SegmentGT1();
+                case HL7MessageName.MessageGT1:
+                    Segment = new HL7SegmentGT1();
                     break;
-                case global::HL7Formatter.HL7MessageName.MessageIN1:
-                    Segment = new global::HL7Formatter.HL7SegmentIN1();
+                case HL7MessageName.MessageIN1:
+                    Segment = new HL7SegmentIN1();
                     break;
-                case global::HL7Formatter.HL7MessageName.MessageIN2:
-                    Segment = new global::HL7Formatter.HL7SegmentIN2();
+                case HL7MessageName.MessageIN2:
+                    Segment = new HL7SegmentIN2();
                     break;
-                case global::HL7Formatter.HL7MessageName.MessageIN3:
-                    Segment = new global::HL7Formatter.HL7SegmentIN3();
+                case HL7MessageName.MessageIN3:
+                    Segment = new HL7SegmentIN3();
                     break;
-                case global::HL7Formatter.HL7MessageName.MessageMRG:
-                    Segment = new global::HL7Formatter.HL7SegmentMRG();
+                case HL7MessageName.MessageMRG:
+                    Segment = new HL7SegmentMRG();
                     break;
-                case global::HL7Formatter.HL7MessageName.MessageMSA:
-                    Segment = new global::HL7Formatter.HL7SegmentMSA();
+                case HL7MessageName.MessageMSA:
+                    Segment = new HL7SegmentMSA();
                     break;
                 // MSH can also be produced here, for callers that reach the header through the
                 // generic path rather than the dedicated field.
-                case global::HL7Formatter.HL7MessageName.MessageMSH:
-                    Segment = new global::HL7Formatter.HL7SegmentMSH();
+                case HL7MessageName.MessageMSH:
+                    Segment = new HL7SegmentMSH();
                     break;
-                case global::HL7Formatter.HL7MessageName.MessageNK1:
-                    Segment = new global::HL7Formatter.HL7SegmentNK1();
+                case HL7MessageName.MessageNK1:
+                    Segment = new HL7SegmentNK1();
                     break;
-                case global::HL7Formatter.HL7MessageName.MessageNPU:
-                    Segment = new global::HL7Formatter.HL7SegmentNPU();
+                case HL7MessageName.MessageNPU:
+                    Segment = new HL7SegmentNPU();
                     break;
-                case global::HL7Formatter.HL7MessageName.MessageNTE:
-                    Segment = new global::HL7Formatter.HL7SegmentNTE();
+                case HL7MessageName.MessageNTE:
+                    Segment = new HL7SegmentNTE();
                     break;
-                case global::HL7Formatter.HL7MessageName.MessageOBR:
-                    Segment = new global::HL7Formatter.HL7SegmentOBR();
+                case HL7MessageName.MessageOBR:
+                    Segment = new HL7SegmentOBR();
                     break;
-                case global::HL7Formatter.HL7MessageName.MessageOBX:
-                    Segment = new global::HL7Formatter.HL7SegmentOBX();
+                case HL7MessageName.MessageOBX:
+                    Segment = new HL7SegmentOBX();
                     break;
-                case global::HL7Formatter.HL7MessageName.MessageODS:
-                    Segment = new global::HL7Formatter.HL7SegmentODS();
+                case HL7MessageName.MessageODS:
+                    Segment = new HL7SegmentODS();
                     break;
-                case global::HL7Formatter.HL7MessageName.MessageODT:
-                    Segment = new global::HL7Formatter.HL7SegmentODT();
+                case HL7MessageName.MessageODT:
+                    Segment = new HL7SegmentODT();
                     break;
-                case global::HL7Formatter.HL7MessageName.MessageORC:
-                    Segment = new global::HL7Formatter.HL7SegmentORC();
+                case HL7MessageName.MessageORC:
+                    Segment = new HL7SegmentORC();
                     break;
-                case global::HL7Formatter.HL7MessageName.MessagePD1:
-                    Segment = new global::HL7Formatter.HL7SegmentPD1();
+                case HL7MessageName.MessagePD1:
+                    Segment = new HL7SegmentPD1();
                     break;
-                case global::HL7Formatter.HL7MessageName.MessagePID:
-                    Segment = new global::HL7Formatter.HL7SegmentPID();
+                case HL7MessageName.MessagePID:
+                    Segment = new HL7SegmentPID();
                     break;
-                case global::HL7Formatter.HL7MessageName.MessagePR1:
-                    Segment = new global::HL7Formatter.HL7SegmentPR1();
+                case HL7MessageName.MessagePR1:
+                    Segment = new HL7SegmentPR1();
                     break;
-                case global::HL7Formatter.HL7MessageName.MessagePV1:
-                    Segment = new global::HL7Formatter.HL7SegmentPV1();
+                case HL7MessageName.MessagePV1:
+                    Segment = new HL7SegmentPV1();
                     break;
-                case global::HL7Formatter.HL7MessageName.MessagePV2:
-                    Segment = new global::HL7Formatter.HL7SegmentPV2();
+                case HL7MessageName.MessagePV2:
+                    Segment = new HL7SegmentPV2();
                     break;
-                case global::HL7Formatter.HL7MessageName.MessageROL:
-                    Segment = new global::HL7Formatter.HL7SegmentROL();
+                case HL7MessageName.MessageROL:
+                    Segment = new HL7SegmentROL();
                     break;
-                case global::HL7Formatter.HL7MessageName.MessageRQ1:
-                    Segment = new global::HL7Formatter.HL7SegmentRQ1();
+                case HL7MessageName.MessageRQ1:
+                    Segment = new HL7SegmentRQ1();
                     break;
-                case global::HL7Formatter.HL7MessageName.MessageRQD:
-                    Segment = new global::HL7Formatter.HL7SegmentRQD();
+                case HL7MessageName.MessageRQD:
+                    Segment = new HL7SegmentRQD();
                     break;
-                case global::HL7Formatter.HL7MessageName.MessageRXO:
-                    Segment = new global::HL7Formatter.HL7SegmentRXO();
+                case HL7MessageName.MessageRXO:
+                    Segment = new HL7SegmentRXO();
                     break;
-                case global::HL7Formatter.HL7MessageName.MessageUB1:
-                    Segment = new global::HL7Formatter.HL7SegmentUB1();
+                case HL7MessageName.MessageUB1:
+                    Segment = new HL7SegmentUB1();
                     break;
-                case global::HL7Formatter.HL7MessageName.MessageUB2:
-                    Segment = new global::HL7Formatter.HL7SegmentUB2();
+                case HL7MessageName.MessageUB2:
+                    Segment = new HL7SegmentUB2();
                     break;
-                case global::HL7Formatter.HL7MessageName.MessageZBR:
-                    Segment = new global::HL7Formatter.HL7SegmentZBR();
+                case HL7MessageName.MessageZBR:
+                    Segment = new HL7SegmentZBR();
                     break;
                 // An enum value with no case here throws NotImplementedException rather than
                 // returning null, so callers never get a null segment.
@@ -185,7 +185,7 @@ namespace HL7FormatterVer2_0
         /// </summary>
         /// <param name="byteInputStreamParam">buffer de entrada</param>
         /// <returns>nombre del segmento(no es el opjeto)</returns>
-        internal global::HL7Formatter.HL7MessageName GetSegmentName(byte[] byteInputStreamParam, int intOffset)
+        internal HL7MessageName GetSegmentName(byte[] byteInputStreamParam, int intOffset)
         {
             string strField = string.Empty; 
             // The three-character length matches segment codes such as "PID" or "OBX". The caller
@@ -196,106 +196,106 @@ namespace HL7FormatterVer2_0
             switch (strField)
 	        {
                 case "ACC":
-                    return global::HL7Formatter.HL7MessageName.MessageACC;                     
+                    return HL7MessageName.MessageACC;                     
                 case "AL1":
-                    return global::HL7Formatter.HL7MessageName.MessageAL1;                     
+                    return HL7MessageName.MessageAL1;                     
                 case "ALG":
-                    return global::HL7Formatter.HL7MessageName.MessageALG;                     
+                    return HL7MessageName.MessageALG;                     
                 case "BLG":
-                    return global::HL7Formatter.HL7MessageName.MessageBLG;                     
+                    return HL7MessageName.MessageBLG;                     
                 case "CTD":
-                    return global::HL7Formatter.HL7MessageName.MessageCTD;                     
+                    return HL7MessageName.MessageCTD;                     
                 case "CTI":
-                    return global::HL7Formatter.HL7MessageName.MessageCTI;                     
+                    return HL7MessageName.MessageCTI;                     
                 case "DB1":
-                    return global::HL7Formatter.HL7MessageName.MessageDB1;                     
+                    return HL7MessageName.MessageDB1;                     
                 case "DG1":
-                    return global::HL7Formatter.HL7MessageName.MessageDG1;                     
+                    return HL7MessageName.MessageDG1;                     
                 case "DRG":
-                    return global::HL7Formatter.HL7MessageName.MessageDRG;                     
+                    return HL7MessageName.MessageDRG;                     
                 case "DSC":
-                    return global::HL7Formatter.HL7MessageName.MessageDSC;                     
+                    return HL7MessageName.MessageDSC;                     
                 case "ERR":
-                    return global::HL7Formatter.HL7MessageName.MessageERR;                     
+                    return HL7MessageName.MessageERR;                     
                 case "EVN":
-                    return global::HL7Formatter.HL7MessageName.MessageEVN;                     
+                    return HL7MessageName.MessageEVN;                     
                 case "GT1":
-                    return global::HL7Formatter.HL7MessageName.MessageGT1;                     
+                    return HL7MessageName.MessageGT1;                     
                 case "IN1":
-                    return global::HL7Formatter.HL7MessageName.MessageIN1;                     
+                    return HL7MessageName.MessageIN1;                     
                 case "IN2":
-                    return global::HL7Formatter.HL7MessageName.MessageIN2;                     
+                    return HL7MessageName.MessageIN2;                     
                 case "IN3":
-                    return global::HL7Formatter.HL7MessageName.MessageIN3;
+                    return HL7MessageName.MessageIN3;
                     
                 case "MRG":
-                    return global::HL7Formatter.HL7MessageName.MessageMRG;
+                    return HL7MessageName.MessageMRG;
 
                 case "MSA":
-                    return global::HL7Formatter.HL7MessageName.MessageMSA;
+                    return HL7MessageName.MessageMSA;
 
                 case "MSH":
-                    return global::HL7Formatter.HL7MessageName.MessageMSH;
+                    return HL7MessageName.MessageMSH;
 
                 case "NK1":
-                    return global::HL7Formatter.HL7MessageName.MessageNK1;
+                    return HL7MessageName.MessageNK1;
 
                 case "NPU":
-                    return global::HL7Formatter.HL7MessageName.MessageNPU;
+                    return HL7MessageName.MessageNPU;
 
                 case "NTE":
-                    return global::HL7Formatter.HL7MessageName.MessageNTE;
+                    return HL7MessageName.MessageNTE;
 
                 case "OBR":
-                    return global::HL7Formatter.HL7MessageName.MessageOBR;
+                    return HL7MessageName.MessageOBR;
 
                 case "OBX":
-                    return global::HL7Formatter.HL7MessageName.MessageOBX;
+                    return HL7MessageName.MessageOBX;
 
                 case "ODS":
-                    return global::HL7Formatter.HL7MessageName.MessageODS;
+                    return HL7MessageName.MessageODS;
 
                 case "ODT":
-                    return global::HL7Formatter.HL7MessageName.MessageODT;
+                    return HL7MessageName.MessageODT;
 
                 case "ORC":
-                    return global::HL7Formatter.HL7MessageName.MessageORC;
+                    return HL7MessageName.MessageORC;
 
                 case "PD1":
-                    return global::HL7Formatter.HL7MessageName.MessagePD1;
+                    return HL7MessageName.MessagePD1;
 
                 case "PID":
-                    return global::HL7Formatter.HL7MessageName.MessagePID;
+                    return HL7MessageName.MessagePID;
 
                 case "PR1":
-                    return global::HL7Formatter.HL7MessageName.MessagePR1;
+                    return HL7MessageName.MessagePR1;
 
                 case "PV1":
-                    return global::HL7Formatter.HL7MessageName.MessagePV1;
+                    return HL7MessageName.MessagePV1;
 
                 case "PV2":
-                    return global::HL7Formatter.HL7MessageName.MessagePV2;
+                    return HL7MessageName.MessagePV2;
 
                 case "ROL":
-                    return global::HL7Formatter.HL7MessageName.MessageROL;
+                    return HL7MessageName.MessageROL;
 
                 case "RQ1":
-                    return global::HL7Formatter.HL7MessageName.MessageRQ1;
+                    return HL7MessageName.MessageRQ1;
 
                 case "RQD":
-                    return global::HL7Formatter.HL7MessageName.MessageRQD;
+                    return HL7MessageName.MessageRQD;
 
                 case "RXO":
-                    return global::HL7Formatter.HL7MessageName.MessageRXO;
+                    return HL7MessageName.MessageRXO;
 
                 case "UB1":
-                    return global::HL7Formatter.HL7MessageName.MessageUB1;
+                    return HL7MessageName.MessageUB1;
 
                 case "UB2":
-                    return global::HL7Formatter.HL7MessageName.MessageUB2;
+                    return HL7MessageName.MessageUB2;
 
                 case "ZBR":
-                    return global::HL7Formatter.HL7MessageName.MessageZBR;
+                    return HL7MessageName.MessageZBR;
 
             // An unknown code throws NotImplementedException naming the text that was read, so an
             // unsupported segment stops parsing instead of being skipped.
@@ -316,7 +316,7 @@ namespace HL7FormatterVer2_0
             int intOffset = intLength;
             // The name is read at the same offset where the fields are then built, so BuildFields
             // receives the offset of the segment code itself.
-            global::HL7Formatter.IHL7Segment Segment =  GetSegment(GetSegmentName(byteInputStreamParam, intLength));
+            IHL7Segment Segment =  GetSegment(GetSegmentName(byteInputStreamParam, intLength));
             // BuildFields must return the number of bytes it consumed. A return of zero would make
             // a calling loop repeat at the same offset.
             intOffset += Segment.BuildFields(byteInputStreamParam, intOffset);

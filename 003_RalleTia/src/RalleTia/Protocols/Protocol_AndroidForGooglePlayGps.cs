@@ -56,10 +56,10 @@ namespace RalleTia.Protocols
                     throw new Exception("Datos Android Vacios");
                 }
             }
-            catch (Exception ex_not_imei)
+            catch (Exception ex)
             {
-                CLogger.Append("ERROR Obteniendo DatosGPS Android: " + ex_not_imei.Message, CLogger.ERROR);
-                throw ex_not_imei;
+                CLogger.Append("ERROR Obteniendo DatosGPS Android: " + ex.Message, CLogger.ERROR);
+                throw ex;
             }
             // lo hago retornar un objeto del tipo DatosGPS 
             return DatosGps;

@@ -33,24 +33,16 @@ namespace RalleTia.Protocols
 					}
 					else
 					{
-						string[] array = new string[5];
+						string[] oMailData = new string[5];
 						if (controlHorseData.boAgregarPosibleUsuarioNuevo(dataMockAndroidForGooglePlay.User, dataMockAndroidForGooglePlay.Pass, dataMockAndroidForGooglePlay.Mail, dataMockAndroidForGooglePlay.IMEI))
 						{
 							CLogger.Append("Nuevo Usuario en el Sistema: User: " + dataMockAndroidForGooglePlay.User + " - Mail: " + dataMockAndroidForGooglePlay.Mail, CLogger.INFO);
 							datosGPS = controlHorseData.obtenerDatosGPSAndroidGooglePlay(dataMockAndroidForGooglePlay);
-							array[0] = "mail.tracker.example";
-							array[1] = "25";
-							array[2] = "activation@tracker.example";
-							string text = string.Concat(new string[]
-							{
-								"Nuevo Usuario IPhone en el sistema. Usuario: ",
-								dataMockAndroidForGooglePlay.User,
-								" - IMEI: ",
-								dataMockAndroidForGooglePlay.IMEI,
-								" - MAIL: ",
-								dataMockAndroidForGooglePlay.Mail
-							});
-							SimpleAsynchronousExample.MailActivarUsuario(array, "Nuevo ususario Iphone", "activation@tracker.example", text);
+							oMailData[0] = "mail.tracker.example";
+							oMailData[1] = "25";
+							oMailData[2] = "activation@tracker.example";
+							string strcuerpoMensaje = "Nuevo Usuario IPhone en el sistema. Usuario: " + dataMockAndroidForGooglePlay.User + " - IMEI: " + dataMockAndroidForGooglePlay.IMEI + " - MAIL: " + dataMockAndroidForGooglePlay.Mail;
+							SimpleAsynchronousExample.MailActivarUsuario(oMailData, "Nuevo ususario Iphone", "activation@tracker.example", strcuerpoMensaje);
 						}
 					}
 				}
@@ -59,10 +51,10 @@ namespace RalleTia.Protocols
 					throw new Exception("Datos Iphone Vacios");
 				}
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
-				CLogger.Append("ERROR Obteniendo DatosGPS Iphone: " + ex2.Message, CLogger.ERROR);
-				throw ex2;
+				CLogger.Append("ERROR Obteniendo DatosGPS Iphone: " + ex.Message, CLogger.ERROR);
+				throw ex;
 			}
 			return datosGPS;
 		}

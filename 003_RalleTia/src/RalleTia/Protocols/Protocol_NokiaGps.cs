@@ -33,25 +33,18 @@ namespace RalleTia.Protocols
 					}
 					else
 					{
-						string[] array = new string[5];
+						string[] oMailData = new string[5];
 						if (jalnedorWebService.ActivarUsuarioPorPrimeraVez(dataMockAndroidGps.Mail, dataMockAndroidGps.IMEI))
 						{
 							CLogger.Append("ACTIVAR USUARIO EXISTENTE POR PRIMERA VEZ - DEBUG ", CLogger.INFO);
 							datosGPS = controlHorseData.ObtenerDatosGpsAndroid(dataMockAndroidGps);
-							array[0] = "mail.tracker.example";
-							array[1] = "25";
-							array[2] = "activation@tracker.example";
-							string text = string.Concat(new string[]
-							{
-								"Se Activo el usuario: \n IMEI: ",
-								dataMockAndroidGps.IMEI,
-								"- MAIL: ",
-								dataMockAndroidGps.Mail,
-								"muy correctamente."
-							});
+							oMailData[0] = "mail.tracker.example";
+							oMailData[1] = "25";
+							oMailData[2] = "activation@tracker.example";
+							string strcuerpoMensaje = "Se Activo el usuario: \n IMEI: " + dataMockAndroidGps.IMEI + "- MAIL: " + dataMockAndroidGps.Mail + "muy correctamente.";
 							try
 							{
-								SimpleAsynchronousExample.MailActivarUsuario(array, "Se activo usuario", "activation@tracker.example", text);
+								SimpleAsynchronousExample.MailActivarUsuario(oMailData, "Se activo usuario", "activation@tracker.example", strcuerpoMensaje);
 							}
 							catch (Exception ex)
 							{
@@ -61,24 +54,17 @@ namespace RalleTia.Protocols
 						else
 						{
 							CLogger.Append("NO EXISTE NI USUARIO NI IMEI - DEBUG ", CLogger.INFO);
-							array[0] = "mail.tracker.example";
-							array[1] = "25";
-							array[2] = "activation@tracker.example";
-							string text = string.Concat(new string[]
-							{
-								"El usuario IMEI: ",
-								dataMockAndroidGps.IMEI,
-								"- MAIL: ",
-								dataMockAndroidGps.Mail,
-								"- no esta activo, \n Gracias - \n activation@tracker.example "
-							});
+							oMailData[0] = "mail.tracker.example";
+							oMailData[1] = "25";
+							oMailData[2] = "activation@tracker.example";
+							string strcuerpoMensaje = "El usuario IMEI: " + dataMockAndroidGps.IMEI + "- MAIL: " + dataMockAndroidGps.Mail + "- no esta activo, \n Gracias - \n activation@tracker.example ";
 							try
 							{
-								SimpleAsynchronousExample.MailActivarUsuario(array, "Activar usuario", "activation@tracker.example", text);
+								SimpleAsynchronousExample.MailActivarUsuario(oMailData, "Activar usuario", "activation@tracker.example", strcuerpoMensaje);
 							}
-							catch (Exception ex2)
+							catch (Exception ex)
 							{
-								CLogger.Append("ERROR No se pudo enviar mail: " + ex2.Message, CLogger.ERROR);
+								CLogger.Append("ERROR No se pudo enviar mail: " + ex.Message, CLogger.ERROR);
 							}
 							controlHorseData.sendMailDatosdeUsuarioNuevo(dataMockAndroidGps.Mail);
 						}
@@ -89,10 +75,10 @@ namespace RalleTia.Protocols
 					throw new Exception("Datos Nokia Vacios");
 				}
 			}
-			catch (Exception ex3)
+			catch (Exception ex)
 			{
-				CLogger.Append("ERROR Obteniendo DatosGPS Nokia: " + ex3.Message, CLogger.ERROR);
-				throw ex3;
+				CLogger.Append("ERROR Obteniendo DatosGPS Nokia: " + ex.Message, CLogger.ERROR);
+				throw ex;
 			}
 			return datosGPS;
 		}

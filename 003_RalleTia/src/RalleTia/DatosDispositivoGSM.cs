@@ -4,7 +4,6 @@ using ProtocoloNameSpace;
 using RalleTia.ar.com.jalnedor;
 using System.Web.Services;
 using System.Net.Mail;
-using RalleTia.ar.com.evvaria.www;
 using HTMailSenderNamespace;
 using System.Data.SqlClient;
 using Newtonsoft.Json;

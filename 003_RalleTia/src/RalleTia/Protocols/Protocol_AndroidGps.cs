@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using RalleTia.ar.com.evvaria.www;
 using RalleTia.DataMocks;
 using RalleTia.ar.com.jalnedor;
 using ProtocoloNameSpace;
@@ -17,7 +16,6 @@ namespace RalleTia.Protocols
             DatosGPS datos = null;
             ControlHorseData controlHorse = new ControlHorseData();
             DataMockAndroidGps dataMockGps = new DataMockAndroidGps();
-            EvvaRia cys = new EvvaRia();
             string[] aDatosExchange = new string[5];
 
            

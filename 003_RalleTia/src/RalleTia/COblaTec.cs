@@ -56,7 +56,7 @@ namespace RalleTia
       
         public void Init()
         {
-            String var;
+            String strValor;
             System.Collections.Specialized.NameValueCollection AppSettings = System.Configuration.ConfigurationManager.AppSettings;
 
             foreach (string key in AppSettings.AllKeys)
@@ -64,22 +64,22 @@ namespace RalleTia
                 switch (key)
                 {
                     case "serverTCPPort":
-                        var = AppSettings[key];
-                        if (!int.TryParse(var, out nListenTcpPort))
+                        strValor = AppSettings[key];
+                        if (!int.TryParse(strValor, out nListenTcpPort))
                         {
                             nListenTcpPort = 5123;
                         }
                         break;
                     case "serverIPAddress":
-                        var = AppSettings[key];
-                        if (!IPAddress.TryParse(var.ToString(), out IpAddressServer))
+                        strValor = AppSettings[key];
+                        if (!IPAddress.TryParse(strValor, out IpAddressServer))
                         {
                             IpAddressServer = IPAddress.Parse("127.0.0.1");
                         }
                         break;
                     case "serverTimeoutSec":
-                        var = AppSettings[key];
-                        if (!int.TryParse(var, out nTimeoutCommSec))
+                        strValor = AppSettings[key];
+                        if (!int.TryParse(strValor, out nTimeoutCommSec))
                         {
                             nTimeoutCommSec = 30;
                         }
@@ -337,12 +337,12 @@ namespace RalleTia
 
         public void enviarAlertaAlMail(string strMailAlerta)
         {
-            string[] prueba = new string[5];
-            prueba[0] = "mail.alertserver.example"; //Server
-            prueba[1] = "25"; //Port
-            prueba[2] = strMailAlerta; //strMailTo
+            string[] oMailData = new string[5];
+            oMailData[0] = "mail.alertserver.example"; //Server
+            oMailData[1] = "25"; //Port
+            oMailData[2] = strMailAlerta; //strMailTo
 
-            HTMailSenderNamespace.SimpleAsynchronousExample.MailAlerta(prueba);
+            HTMailSenderNamespace.SimpleAsynchronousExample.MailAlerta(oMailData);
         }
 
         /**********************************************
@@ -437,7 +437,6 @@ namespace RalleTia
         {
 
             AlsaBex.MailHandler objMailHandler = new AlsaBex.MailHandler();
-            JalnedorWebService objJalnedorWebservice = new JalnedorWebService();
             try
             {
                 bIsRunningControldeNuevosUsuarios = true;

@@ -317,7 +317,7 @@ namespace AlsaBex
             string strMensajeMail, strMailToMandar, strPasswordRandom;
 
             Transaccion transaccion = new Transaccion();
-            Fyers ff = new Fyers();
+            Flyers objFly = new Flyers();
             JalnedorWebService htservice = new JalnedorWebService();
 
 
@@ -339,7 +339,7 @@ namespace AlsaBex
                     strMailToMandar = strDatosUsuarios;
 
                     CLogger.Append("Password generada para: " + strDatosUsuarios, CLogger.INFO);
-                    strMensajeMail = ff.strArmarFlyerDatosUsuarioyPago(strMailToMandar, strPasswordRandom);
+                    strMensajeMail = objFly.strArmarFlyerDatosUsuarioyPago(strMailToMandar, strPasswordRandom);
                     CLogger.Append("Mensaje de Mail: " + strDatosUsuarios, CLogger.INFO);
 
                     SimpleAsynchronousExample.MailGmailHTML(infoAdicional, "Datos Usuario", "archivo@ventas.example", strMensajeMail);
@@ -376,7 +376,7 @@ namespace AlsaBex
             string strMensajeMail, strMailToMandar, strPasswordRandom;
 
             Transaccion transaccion = new Transaccion();
-            Fyers ff = new Fyers();
+            Flyers objFly = new Flyers();
             JalnedorWebService htservice = new JalnedorWebService();
 
 
@@ -398,7 +398,7 @@ namespace AlsaBex
                     strMailToMandar = strMailDatosUsuarios;
 
                     CLogger.Append("Password generada para: " + strMailDatosUsuarios, CLogger.INFO);
-                    strMensajeMail = ff.strArmarFlyerDatosUsuarioyPago(strMailToMandar, strPasswordRandom);
+                    strMensajeMail = objFly.strArmarFlyerDatosUsuarioyPago(strMailToMandar, strPasswordRandom);
                     CLogger.Append("Mensaje de Mail: " + strMailDatosUsuarios, CLogger.INFO);
 
                     SimpleAsynchronousExample.MailGmailHTML(infoAdicional, "Datos Usuario", "archivo@ventas.example", strMensajeMail);
@@ -441,7 +441,6 @@ namespace AlsaBex
                 //ObtenerUserName
                 LongitudText = strTextFound.Length;
                 CLogger.Append("LongitudText: " + LongitudText, CLogger.INFO);
-                int first = strTextMail.IndexOf(strTextFound);
                 int last = strTextMail.LastIndexOf(strTextFound);
 
                 CLogger.Append("Last: " + last, CLogger.INFO);
@@ -480,7 +479,6 @@ namespace AlsaBex
                 //ObtenerUserName
                 LongitudText = strTextFound.Length;
 
-                int first = strTextMail.IndexOf(strTextFound);
                 int last = strTextMail.LastIndexOf("Email Address =");
                 
                 //POSICION DE <

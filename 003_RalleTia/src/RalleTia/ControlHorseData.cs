@@ -1142,7 +1142,7 @@ namespace RalleTia
             string[] strSMTPConfig = new string[5];
             string strCuerpoDatosFlyer, strClienteMail, strContrasenia;
             Transaccion objTransac = new Transaccion();
-            Fyers objFly = new Fyers();
+            Flyers objFly = new Flyers();
             JalnedorWebService objHTWebService = new JalnedorWebService();
             ControlHorseData objCHD = new ControlHorseData();
             RNGCryptoServiceProvider objRan = new RNGCryptoServiceProvider();

@@ -2,7 +2,7 @@ using System.Net;
 
 namespace HTSwitchFlyersNameSpace
 {
-    public class Fyers
+    public class Flyers
     {
         /// <summary>
         /// Cuerpo HTML del mail de usuario nuevo: su usuario (el mail) y su contraseña.

@@ -893,17 +893,17 @@ namespace RalleTia
                 {
                     strLatitudNorm = strLatitudNorm.Substring(1, strLatitudNorm.Length - 1);
                     //-14.22234
-                    string[] chrLatitudSpli = strLatitudNorm.Split('.'); //14
-                    int inLatEnt = Convert.ToInt32(chrLatitudSpli[0]);
-                    double dbLatDec1 = Convert.ToDouble(chrLatitudSpli[1].Substring(0, 2)); //22
-                    double dbLatDec2 = Convert.ToDouble(chrLatitudSpli[1].Substring(2, chrLatitudSpli[1].Length - 2));//234
+                    string[] strLatitudSpli = strLatitudNorm.Split('.'); //14
+                    int inLatEnt = Convert.ToInt32(strLatitudSpli[0]);
+                    double dbLatDec1 = Convert.ToDouble(strLatitudSpli[1].Substring(0, 2)); //22
+                    double dbLatDec2 = Convert.ToDouble(strLatitudSpli[1].Substring(2, strLatitudSpli[1].Length - 2));//234
                     // The digits are joined with a comma, so parsing them and splitting the result
                     // on ',' both depend on a comma-decimal culture. Minutes are printed with at
                     // least one decimal, so a whole-minute result still has its [1].
-                    string strDecimal = dbLatDec1.ToString("0") + "," + chrLatitudSpli[1].Substring(2, chrLatitudSpli[1].Length - 2);
+                    string strDecimal = dbLatDec1.ToString("0") + "," + strLatitudSpli[1].Substring(2, strLatitudSpli[1].Length - 2);
 
                     dbLatDec1 = ((Convert.ToDouble(strDecimal)) / 100) * 60;
-                    chrLatitudSpli = dbLatDec1.ToString("0.0##############").Split(',');
+                    strLatitudSpli = dbLatDec1.ToString("0.0##############").Split(',');
 
                     string strZero;
                     // Latitude degrees are padded to two digits, so 5 becomes "05".
@@ -921,21 +921,21 @@ namespace RalleTia
                         strZero = inLatEnt.ToString();
                     }
 
-                    strLatitudNorm = strZero + chrLatitudSpli[0].PadLeft(2, '0') + "." + chrLatitudSpli[1];
+                    strLatitudNorm = strZero + strLatitudSpli[0].PadLeft(2, '0') + "." + strLatitudSpli[1];
                     strLatitudNorm = formatearLenghtLongLatChina(strLatitudNorm, 9);
                     return strLatitudNorm;
                 }
                 else
                 {
                     //14.22234
-                    string[] chrLatitudSpli = strLatitudNorm.Split('.'); //14
-                    int inLatEnt = Convert.ToInt32(chrLatitudSpli[0]);
-                    double dbLatDec1 = Convert.ToDouble(chrLatitudSpli[1].Substring(0, 2)); //22
-                    double dbLatDec2 = Convert.ToDouble(chrLatitudSpli[1].Substring(2, chrLatitudSpli[1].Length - 2));//234
-                    string strDecimal = dbLatDec1.ToString("0") + "," + chrLatitudSpli[1].Substring(2, chrLatitudSpli[1].Length - 2);
+                    string[] strLatitudSpli = strLatitudNorm.Split('.'); //14
+                    int inLatEnt = Convert.ToInt32(strLatitudSpli[0]);
+                    double dbLatDec1 = Convert.ToDouble(strLatitudSpli[1].Substring(0, 2)); //22
+                    double dbLatDec2 = Convert.ToDouble(strLatitudSpli[1].Substring(2, strLatitudSpli[1].Length - 2));//234
+                    string strDecimal = dbLatDec1.ToString("0") + "," + strLatitudSpli[1].Substring(2, strLatitudSpli[1].Length - 2);
 
                     dbLatDec1 = ((Convert.ToDouble(strDecimal))/100) * 60 ;
-                    chrLatitudSpli = dbLatDec1.ToString("0.0##############").Split(',');
+                    strLatitudSpli = dbLatDec1.ToString("0.0##############").Split(',');
 
 
                     string strZero;
@@ -959,7 +959,7 @@ namespace RalleTia
                     }
 
 
-                    strLatitudNorm = strZero + chrLatitudSpli[0].PadLeft(2, '0') + "." + chrLatitudSpli[1];
+                    strLatitudNorm = strZero + strLatitudSpli[0].PadLeft(2, '0') + "." + strLatitudSpli[1];
                     strLatitudNorm = formatearLenghtLongLatChina(strLatitudNorm, 9);
                     return strLatitudNorm;
                     
@@ -986,7 +986,7 @@ namespace RalleTia
        
                     strLongNorm = strLongNorm.Substring(1, strLongNorm.Length - 1);
                     string[] strLongSpli = strLongNorm.Split('.');
-                    int strLongNormInt = Convert.ToInt32(strLongSpli[0]);
+                    int inLongEnt = Convert.ToInt32(strLongSpli[0]);
 
                     double dbDecimal = Convert.ToDouble(strLongSpli[1].Substring(0, 2));
                     double dbDecimal1 = Convert.ToDouble(strLongSpli[1].Substring(2, strLongSpli[1].Length - 2));
@@ -996,28 +996,28 @@ namespace RalleTia
                     strLongSpli = dbDecimal.ToString("0.0##############").Split(',');
 
                     string strZero;
-                    if (strLongNormInt.ToString().Length == 3)
+                    if (inLongEnt.ToString().Length == 3)
                     {
-                        strZero = strLongNormInt.ToString();
+                        strZero = inLongEnt.ToString();
                     }
-                    else if (strLongNormInt.ToString().Length == 2)
+                    else if (inLongEnt.ToString().Length == 2)
                     {
-                        strZero = strLongNormInt.ToString();
+                        strZero = inLongEnt.ToString();
                         strZero = "0" + strZero;
                     }
-                    else if (strLongNormInt.ToString().Length == 1)
+                    else if (inLongEnt.ToString().Length == 1)
                     {
-                        strZero = strLongNormInt.ToString();
+                        strZero = inLongEnt.ToString();
                         strZero = "00"+ strZero;
                     }
-                    else if (strLongNormInt.ToString().Length == 0)
+                    else if (inLongEnt.ToString().Length == 0)
                     {
-                        strZero = strLongNormInt.ToString();
+                        strZero = inLongEnt.ToString();
                         strZero = "000" + strZero;
                     }
                     else
                     {
-                        strZero = strLongNormInt.ToString();
+                        strZero = inLongEnt.ToString();
                     }
 
 
@@ -1029,7 +1029,7 @@ namespace RalleTia
                 {
                     //14.22234
                     string[] strLongSpli = strLongNorm.Split('.');
-                    int strLongNormInt = Convert.ToInt32(strLongSpli[0]);
+                    int inLongEnt = Convert.ToInt32(strLongSpli[0]);
 
                     double dbDecimal = Convert.ToDouble(strLongSpli[1].Substring(0, 2));
                     double dbDecimal1 = Convert.ToDouble(strLongSpli[1].Substring(2, strLongSpli[1].Length - 2));
@@ -1040,28 +1040,28 @@ namespace RalleTia
 
                     
                     string strZero;
-                    if (strLongNormInt.ToString().Length == 3)
+                    if (inLongEnt.ToString().Length == 3)
                     {
-                        strZero = strLongNormInt.ToString();
+                        strZero = inLongEnt.ToString();
                     }
-                    else if (strLongNormInt.ToString().Length == 2)
+                    else if (inLongEnt.ToString().Length == 2)
                     {
-                        strZero = strLongNormInt.ToString();
+                        strZero = inLongEnt.ToString();
                         strZero = "0" + strZero;
                     }
-                    else if (strLongNormInt.ToString().Length == 1)
+                    else if (inLongEnt.ToString().Length == 1)
                     {
-                        strZero = strLongNormInt.ToString();
+                        strZero = inLongEnt.ToString();
                         strZero = "00" + strZero;
                     }
-                    else if (strLongNormInt.ToString().Length == 0)
+                    else if (inLongEnt.ToString().Length == 0)
                     {
-                        strZero = strLongNormInt.ToString();
+                        strZero = inLongEnt.ToString();
                         strZero = "000" + strZero;
                     }
                     else
                     {
-                        strZero = strLongNormInt.ToString();
+                        strZero = inLongEnt.ToString();
                     }
 
                     strLongNorm = strZero + strLongSpli[0].PadLeft(2, '0') + "." + strLongSpli[1];

@@ -17,7 +17,7 @@ namespace RalleTia
         {
             DatosGPS oDatosGPS = new DatosGPS();
             ControlHorseData oControlHorseData = new ControlHorseData();
-            string[] mensajeDividido = strMensajeDelDispositivo.Split((','));
+            string[] mensajeDividido = strMensajeDelDispositivo.Split(',');
             if (mensajeDividido[4] == "A" )
             {
                 CLogger.Append("Mensaje Valido - IMEI: " + mensajeDividido[0], CLogger.INFO);

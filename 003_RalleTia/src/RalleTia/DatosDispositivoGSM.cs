@@ -17,7 +17,7 @@ namespace RalleTia
         {
             DatosGPS oDatosGPS = new DatosGPS();
             ControlHorseData oControlHorseData = new ControlHorseData();
-            string[] mensajeDividido = strMensajeDelDispositivo.Split((','));
+            string[] mensajeDividido = strMensajeDelDispositivo.Split(',');
             if (strMensajeDelDispositivo.Contains("+CENG: 0") && strMensajeDelDispositivo.Contains("+CENG: 1") && strMensajeDelDispositivo.Contains("+CENG: 2"))
             {
                 CLogger.Append("Mensaje Valido - IMEI: " + mensajeDividido[0], CLogger.INFO);

@@ -801,7 +801,6 @@ namespace RalleTia
                 objNetworkStream.Write(bDataTK102Enviar, 0, bDataTK102Enviar.Length);
                 CLogger.Append("MENSAJE TK102 ENVIADO: " + strStringTK102Sender, CLogger.INFO);
 
-                objTcpClient.Close();
 
             }
             catch (ArgumentNullException expArg)

@@ -86,7 +86,7 @@ namespace RalleTia.ar.com.jalnedor
                 AlmacenJalnedor objAlmacen = new AlmacenJalnedor();
                 if (File.Exists(strArchivo))
                 {
-                    using (FileStream objArchivo = File.OpenRead(strArchivo))
+                    using (FileStream objArchivo = new FileStream(strArchivo, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                     {
                         objAlmacen = (AlmacenJalnedor)objSerializador.Deserialize(objArchivo);
                     }
@@ -94,7 +94,7 @@ namespace RalleTia.ar.com.jalnedor
                 T objResultado = fnOperacion(objAlmacen);
                 if (boGuardar)
                 {
-                    using (FileStream objArchivo = new FileStream(strArchivo, FileMode.Create, FileAccess.Write, FileShare.Read))
+                    using (FileStream objArchivo = new FileStream(strArchivo, FileMode.Create, FileAccess.Write, FileShare.ReadWrite))
                     {
                         objSerializador.Serialize(objArchivo, objAlmacen);
                     }

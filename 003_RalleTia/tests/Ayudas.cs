@@ -28,7 +28,7 @@ namespace RalleTia.Tests
 
         public static void EscribirAlmacen(AlmacenJalnedor objAlmacen)
         {
-            using (FileStream objArchivo = File.Create(ArchivoAlmacen))
+            using (FileStream objArchivo = new FileStream(ArchivoAlmacen, FileMode.Create, FileAccess.Write, FileShare.ReadWrite))
             {
                 objSerializador.Serialize(objArchivo, objAlmacen);
             }
@@ -68,7 +68,14 @@ namespace RalleTia.Tests
         public static string LeerLog()
         {
             string strLog = ConfigurationManager.AppSettings["logFile"];
-            return File.Exists(strLog) ? File.ReadAllText(strLog) : "";
+            if (!File.Exists(strLog))
+            {
+                return "";
+            }
+            using (StreamReader objLector = new StreamReader(new FileStream(strLog, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+            {
+                return objLector.ReadToEnd();
+            }
         }
 
         public static bool Esperar(Func<bool> fnCondicion)

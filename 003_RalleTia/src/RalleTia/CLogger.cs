@@ -31,7 +31,10 @@ namespace RalleTia
                 {
                     Init();
                 }
-                File.AppendAllText(strArchivoLog, DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") + " [" + strNivel + "] " + strMensaje + Environment.NewLine);
+                using (StreamWriter objEscritor = new StreamWriter(new FileStream(strArchivoLog, FileMode.Append, FileAccess.Write, FileShare.ReadWrite)))
+                {
+                    objEscritor.Write(DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") + " [" + strNivel + "] " + strMensaje + Environment.NewLine);
+                }
             }
         }
     }
